@@ -120,7 +120,10 @@ namespace Autodesk.AutoCAD.Internal.Forms
             // Dropping Enter here stops the multiline box from inserting a line break; the commit
             // happens in OnKeyDown.
             if (e.KeyChar == '\r')
+            {
+                e.Handled = true;
                 return;
+            }
 
             base.OnKeyPress(e);
         }
@@ -183,7 +186,7 @@ namespace Autodesk.AutoCAD.Internal.Forms
 
             // The updater is called only when committing and only when the text differs, using an
             // ordinal, case-sensitive comparison.
-            if (bUpdate && String.Compare(OriginalText, Text) != 0)
+            if (bUpdate && String.CompareOrdinal(OriginalText, Text) != 0)
             {
                 // Update the text and end edit.
                 // This is only done if the text changed.
