@@ -14,13 +14,15 @@ namespace Autodesk.AutoCAD.Internal.Forms
             StringFormat sf = new StringFormat();
             sf.Alignment = StringAlignment.Near;
             sf.LineAlignment = StringAlignment.Near;
-            sf.FormatFlags = StringFormatFlags.NoWrap;
             sf.Trimming = StringTrimming.EllipsisCharacter;
+            // The text is laid out in a box one line tall, which keeps it on one line; a NoWrap
+            // layout would lose the ellipsis under Mono's GDI+.
+            Rectangle line = new Rectangle(0, 0, ClientSize.Width, Font.Height);
 
             // A new brush and StringFormat are created on every paint and are not disposed.
             Brush brush = new SolidBrush(ForeColor);
             // Base painting is not called, so the text is drawn only by this override.
-            e.Graphics.DrawString(Text, Font, brush, ClientRectangle, sf);
+            e.Graphics.DrawString(Text, Font, brush, line, sf);
         }
     }
 }
