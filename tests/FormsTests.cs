@@ -18,7 +18,7 @@ public class LabelEllipsisTests
             int line = label.Font.Height;
             int end = Enumerable.Range(0, 120).Last(x => Inked(bitmap, x, 0, line));
 
-            Assert.False(Enumerable.Range(0, 120).Any(x => Inked(bitmap, x, line, 60)));
+            Assert.DoesNotContain(Enumerable.Range(0, 120), x => Inked(bitmap, x, line, 60));
             // The line ends in low dots, not in a letter cut off at the edge.
             Assert.False(Inked(bitmap, end, 0, line / 2));
         }
