@@ -53,7 +53,8 @@ namespace Autodesk.AutoCAD.Internal.Forms
             editColumn_ = column;
             ListViewItem.ListViewSubItem cell = Items[row].SubItems[column];
             // The first sub-item's bounds may span the whole row, so the column's width is used.
-            Rectangle rect = new Rectangle(cell.Bounds.X, cell.Bounds.Y, header.Width, cell.Bounds.Height);
+            Rectangle rect = cell.Bounds;
+            rect.Width = header.Width;
             editControl_.BeginEdit(rect, cell.Text);
         }
 
