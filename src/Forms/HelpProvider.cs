@@ -73,8 +73,21 @@ namespace Autodesk.AutoCAD.Internal.Forms
         /// <param name="comp"></param>
         public void Remove(object comp)
         {
-            // Only the map entry is removed; the HelpRequested handler stays attached, but the
-            // handler ignores senders missing from the map.
+            // The HelpRequested handler is detached as well, so adding the control again does not
+            // attach a second one.
+            System.Windows.Forms.Control c = comp as System.Windows.Forms.Control;
+            if (c != null)
+            {
+                c.HelpRequested -= new HelpEventHandler(this.ctrl_HelpRequested);
+            }
+            else
+            {
+                System.Reflection.EventInfo e = comp.GetType().GetEvent("HelpRequested");
+                if (e != null)
+                {
+                    e.RemoveEventHandler(comp, new HelpEventHandler(ctrl_HelpRequested));
+                }
+            }
             mControlHelpMap.Remove(comp);
         }
 
@@ -85,7 +98,7 @@ namespace Autodesk.AutoCAD.Internal.Forms
         /// <param name="hlpevent"></param>
         private void ctrl_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
-            // Events from objects that are not registered, including removed ones, are ignored.
+            // Events from objects that are not registered are ignored.
             if (mControlHelpMap.ContainsKey(sender))
             {
                 // Help is shown only while a form is active, because the context help call needs
