@@ -19,10 +19,11 @@ namespace Autodesk.AutoCAD.Internal.Forms
             // layout would lose the ellipsis under Mono's GDI+.
             Rectangle line = new Rectangle(0, 0, ClientSize.Width, Font.Height);
 
-            // A new brush and StringFormat are created on every paint and are not disposed.
             Brush brush = new SolidBrush(ForeColor);
             // Base painting is not called, so the text is drawn only by this override.
             e.Graphics.DrawString(Text, Font, brush, line, sf);
+            brush.Dispose();
+            sf.Dispose();
         }
     }
 }
