@@ -25,9 +25,8 @@ namespace Autodesk.AutoCAD.Internal {
             CultureInfo culture = ResourceUtil.GetCultureInfo();
             ResourceManager rMngr = new ResourceManager(type);
             
-            // The format string is looked up using the current UI culture rather than the product
-            // culture; only the formatting of the arguments uses the product culture.
-            string format = rMngr.GetString(formatId);
+            // The format string is looked up, and the arguments are formatted, in the product culture.
+            string format = rMngr.GetString(formatId, culture);
             
             // Throws ArgumentNullException if the id is missing, because the looked-up format is
             // then null.
