@@ -73,18 +73,18 @@ namespace Autodesk.AutoCAD.Internal.Forms
             // scroll away from the editor.
             if (m.Msg == 0x020A)
             {
-                // WM_MOUSEWHEEL -> Windows Message .MOUSEWHEEL
+                // WM_MOUSEWHEEL
                 return true;
             }
 
-            else if ((m.Msg == 0x0201) ||    // WM_LBUTTONDOWN -> Windows Message .LBUTTONDOWN
-                     (m.Msg == 0x0204) ||    // WM_RBUTTONDOWN -> Windows Message .RBUTTONDOWN
-                     (m.Msg == 0x0207) ||    // WM_MBUTTONDOWN -> Windows Message .MBUTTONDOWN
-                     (m.Msg == 0x020B) ||    // WM_XBUTTONDOWN -> Windows Message .XBUTTONDOWN
-                     (m.Msg == 0x00A1) ||    // WM_NCLBUTTONDOWN -> Windows Message .NCLBUTTONDOWN
-                     (m.Msg == 0x00A4) ||    // WM_NCRBUTTONDOWN -> Windows Message .NCRBUTTONDOWN
-                     (m.Msg == 0x00A7) ||    // WM_NCMBUTTONDOWN -> Windows Message .NCMBUTTONDOWN
-                     (m.Msg == 0x00AB))      // WM_NCXBUTTONDOWN -> Windows Message .NCXBUTTONDOWN
+            else if ((m.Msg == 0x0201) ||    // WM_LBUTTONDOWN
+                     (m.Msg == 0x0204) ||    // WM_RBUTTONDOWN
+                     (m.Msg == 0x0207) ||    // WM_MBUTTONDOWN
+                     (m.Msg == 0x020B) ||    // WM_XBUTTONDOWN
+                     (m.Msg == 0x00A1) ||    // WM_NCLBUTTONDOWN
+                     (m.Msg == 0x00A4) ||    // WM_NCRBUTTONDOWN
+                     (m.Msg == 0x00A7) ||    // WM_NCMBUTTONDOWN
+                     (m.Msg == 0x00AB))      // WM_NCXBUTTONDOWN
             {
                 // Checks any button press, including presses on the non-client area, against the
                 // editor's own size.
